@@ -46,6 +46,7 @@ public class PackTests
 	{
 		var dir = New_dir();
 		foreach (var file in new[] { "top", "bottom", "both", "none" }) { File.WriteAllText(Path.Combine(dir, file), file); }
+		Run("app", dir, answer + "\nnone\nboth\nbottom\ntop\n");
 		Run("app", dir, answer + "\ntop\nbottom\n\"both\"\nnone\n");
 
 		var ctm = Check_pack(dir, name);
@@ -80,5 +81,9 @@ public class PackTests
 		Assert.Contains("this block already exists in the texturepack delete it and try again", Run("txtgen", dir, "gold_ore\n" + none + "\n" + full + "\n"));
 		Assert.Equal(tile_4, File.ReadAllBytes(Path.Combine(ctm, "4.png")));
 		Assert.Equal(File.ReadAllBytes(full), File.ReadAllBytes(Path.Combine(ctm, "0.png")));
+
+		Directory.Delete(ctm, true);
+		Run("txtgen", dir, "gold_ore\n" + none + "\n" + full + "\n");
+		Assert.Equal(File.ReadAllBytes(none), File.ReadAllBytes(Path.Combine(dir, "output/assets/minecraft/textures/block/gold_ore.png")));
 	}
 }

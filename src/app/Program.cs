@@ -48,19 +48,19 @@ class Program {
         int[] none_Tiles = {6,8,9,10,11,19,20,21,22,23,24,25,26,27,28,30,32,33,34,35,41,43,44,45,46};
 
         foreach(int i in top_Tiles) {
-            File.Copy(top, path+"/"+i+".png");
+            File.Copy(top, path+"/"+i+".png", true);
         }
 
         foreach(int i in bottom_Tiles) {
-            File.Copy(bottom, path+"/"+i+".png");
+            File.Copy(bottom, path+"/"+i+".png", true);
         }
 
         foreach(int i in side_Tiles) {
-            File.Copy(side, path+"/"+i+".png");
+            File.Copy(side, path+"/"+i+".png", true);
         }
         
         foreach(int i in none_Tiles) {
-            File.Copy(none, path+"/"+i+".png");
+            File.Copy(none, path+"/"+i+".png", true);
         }
     }
 }

@@ -69,7 +69,7 @@ public class Program
 		string prop = "matchTiles=" + blockname + "\nmethod=ctm\ntiles=0-47";
 
 		File.WriteAllText(ctm_dir + '/' + blockname + ".properties", prop);
-		File.Copy(full_texture, texture_dir + '/' + blockname + ".png");
+		File.Copy(full_texture, texture_dir + '/' + blockname + ".png", true);
 
 		int[] top = {4,5,7,12,13,14,15,28,29,31,43,};
 		int[] down = {16,17,18,30,36,37,38,39,40,42};
