@@ -15,7 +15,7 @@ class Program {
         String bottom = Console.ReadLine().Trim('"');
 
         Console.Write("both texture url: ");
-        String side = Console.ReadLine().Trim('"');
+        String both = Console.ReadLine().Trim('"');
 
         Console.Write("none texture url: ");
         String none = Console.ReadLine().Trim('"');
@@ -44,7 +44,7 @@ class Program {
 
         int[] top_Tiles = {4,5,7,12,13,14,15,29,31};
         int[] bottom_Tiles = {16,17,18,36,37,38,39,40,42};
-        int[] side_Tiles = {0,1,2,3};
+        int[] both_Tiles = {0,1,2,3};
         int[] none_Tiles = {6,8,9,10,11,19,20,21,22,23,24,25,26,27,28,30,32,33,34,35,41,43,44,45,46};
 
         foreach(int i in top_Tiles) {
@@ -55,8 +55,8 @@ class Program {
             File.Copy(bottom, path+"/"+i+".png", true);
         }
 
-        foreach(int i in side_Tiles) {
-            File.Copy(side, path+"/"+i+".png", true);
+        foreach(int i in both_Tiles) {
+            File.Copy(both, path+"/"+i+".png", true);
         }
         
         foreach(int i in none_Tiles) {
